@@ -84,6 +84,12 @@ public static class Program {
 		Add(name).AddComponent<GUIText>().text = "0";
 	}
 
+	static void Marker(string name, float x, float y) {
+		var marker = Add(name, x, y);
+		marker.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+		marker.AddComponent<markerScript>();
+	}
+
 	// Level 0, the game.
 	static void Game() {
 		GameObject explorerMode = new GameObject("explorerMode"), toCube = new GameObject("toCube"), toCamera = new GameObject("toCamera"), play = new GameObject("play");
@@ -113,11 +119,10 @@ public static class Program {
 		cube.beep = new AudioClip { name = "beep" };
 		cube.tap = new AudioClip { name = "tap" };
 
-		Add("cielingMarker", 0, 15, 0).AddComponent<markerScript>();
-		Add("floorMarker", 0, -15, 0).AddComponent<markerScript>();
-		Add("rWallMarker", 15, 0, 0).AddComponent<markerScript>();
-		Add("lWallMarker", -15, 0, 0).AddComponent<markerScript>();
-		foreach (var marker in Engine.scene.Where(g => g.name.EndsWith("Marker"))) marker.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+		Marker("cielingMarker", 0, 15);
+		Marker("floorMarker", 0, -15);
+		Marker("rWallMarker", 15, 0);
+		Marker("lWallMarker", -15, 0);
 		Label("score");
 		Add("room").AddComponent<roomScript>();
 		Add("wall1", 0, 0, 30).AddComponent<wallScript>();
