@@ -181,8 +181,7 @@ public class camScript : MonoBehaviour {
 						cube.GetComponent<cubeScript>().xvel = xVel;
 					}
 					// The integer Random.Range excludes its maximum, so this gives −5 to 4.95.
-					float xRot = Random.Range(-100, 100) / 20f;
-					cube.GetComponent<cubeScript>().xrot = xRot;
+					cube.GetComponent<cubeScript>().xrot = Random.Range(-100, 100) / 20f;
 
 					click = false;
 					clickTime = 0;
@@ -224,8 +223,7 @@ public class camScript : MonoBehaviour {
 					} else {
 						cube.GetComponent<cubeScript>().xvel = xVel;
 					}
-					float xRot = Random.Range(-100, 100) / 20f;
-					cube.GetComponent<cubeScript>().xrot = xRot;;
+					cube.GetComponent<cubeScript>().xrot = Random.Range(-100, 100) / 20f;
 
 					// Cleared so the next hold or explorer drag starts from zero.
 					deltaTouch = new Vector2(0,0);
