@@ -1,5 +1,5 @@
-// One test a job of shared/design.md, through the example's own levels and input lines, then the
-// rules the jobs rest on. The engine stand-in is static, so no two tests run at once.
+// Plays the game through the example's own levels and input lines, as a player would. The engine
+// stand-in is static, so no two tests run at once.
 using System;
 using System.IO;
 using System.Linq;
